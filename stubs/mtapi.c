@@ -27,8 +27,8 @@ int PostMessage(void *hWnd, unsigned int msg, intptr_t wParam, intptr_t lParam);
 
 static void *window;
 static unsigned int message;
-static int opened, running, started;
-static volatile int stopping;
+static int opened, started;
+static volatile int running, stopping;
 static pthread_t thread;
 static char secnum[32];
 
