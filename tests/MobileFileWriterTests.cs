@@ -129,18 +129,19 @@ namespace MobileFileWriter.Tests
         [Test]
         public void SettingsConfirmedWithOkAreShownAgainAndCancelStoresNothing()
         {
+            string[] saved = { "0012", "3", "240", "320" };
             Assert.IsTrue(Settings("0012", "3", "240", "320", "btnOK").IsDisposed);
-            Assert.AreEqual(new string[] { "0012", "3", "240", "320" }, Shown());
+            Assert.AreEqual(saved, Shown());
             new SendForm().Dispose();
 
             Assert.IsTrue(Settings("9999", "1", "1", "1", "btnCancel").IsDisposed);
-            Assert.AreEqual(new string[] { "0012", "3", "240", "320" }, Shown());
+            Assert.AreEqual(saved, Shown());
 
             SettingForm form = Settings("9999", "x", "1", "1", "btnOK");
             Assert.AreEqual(1, boxes.Count);
             Assert.IsFalse(form.IsDisposed);
             form.Close();
-            Assert.AreEqual(new string[] { "0012", "3", "240", "320" }, Shown());
+            Assert.AreEqual(saved, Shown());
         }
 
         [Test]
