@@ -73,11 +73,11 @@ namespace MobileFileWriter
 	        if( (VerNo / 1000 != 0) || (VerNo < MTAPIVer) ){
 		        System.Windows.Forms.MessageBox.Show(
 			        "M.T.APIのバージョンを確認してください。\nご利用可能なバージョンは "
-			      + ((int)(MTAPIVer / 1000)).ToString() + "."
+			      + (MTAPIVer / 1000).ToString() + "."
 			      + (MTAPIVer % 1000).ToString() + "～"
-			      + ((int)(MTAPIVer / 1000)).ToString() + ".999 ですが、\n"
+			      + (MTAPIVer / 1000).ToString() + ".999 ですが、\n"
 			      + "ご利用のバージョンは "
-			      + ((int)(VerNo / 1000)).ToString() + "."
+			      + (VerNo / 1000).ToString() + "."
 			      + (VerNo % 1000).ToString() + "です。",
 			        SendForm.AppName,
 			        System.Windows.Forms.MessageBoxButtons.OK,
@@ -134,7 +134,7 @@ namespace MobileFileWriter
 
 	        // mtApiの初期化、C#の場合は、このアプリケーションが画面にメッセージを表示するための
 	        //            各エラーメッセージを自動取得するようにWindowをコントロールに登録する
-	        flag = MTAPI.hsOpen((IntPtr)this.Handle, this.WM_MTAPI);
+	        flag = MTAPI.hsOpen(this.Handle, this.WM_MTAPI);
 
 	        // 通信ポートの設定
 	        if(flag){
